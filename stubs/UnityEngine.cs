@@ -1,6 +1,7 @@
 // Plain stand-in for the Unity engine, which does not run here: the types that src/ uses and the
 // invoke calls of MonoBehaviour, on an engine clock that the host advances with Advance.
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 
 namespace UnityEngine
@@ -44,9 +45,8 @@ namespace UnityEngine
 		{
 			double end = time + seconds;
 			Invoke next;
-			while ((next = invokes.Find(i => i.due <= end)) != null)
+			while ((next = invokes.MinBy(i => i.due)) != null && next.due <= end)
 			{
-				invokes.ForEach(i => { if (i.due < next.due) next = i; });
 				time = next.due;
 				next.due += next.repeatRate;
 				next.behaviour.GetType().GetMethod(next.methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).Invoke(next.behaviour, null);
