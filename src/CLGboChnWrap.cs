@@ -85,7 +85,7 @@ public class CLGboChnWrap
 		// A fixed template for the payment-result payload. The ${...} placeholders are meant to be
 		// substituted by the caller, so renaming one breaks whatever fills it in. The field is
 		// read-only from Lua.
-		LuaScriptMgr.Push(L, "{\"code\":\"${code}\",\"msg\":\"${msg}\",\"payData\":{\"payInfo\":{\"exp\":\"${exp}\",\"number\":\"${goodsID}\"}}}");
+		LuaScriptMgr.Push(L, CLGboChn.ios_pay_back_json);
 		return 1;
 	}
 
