@@ -102,18 +102,15 @@ public class CLGboChnWrap
 	{
 		// For field access, slot 1 is the object being indexed; for setters, slot 3 holds the new
 		// value (slot 2 is the key).
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		// luaL_error does not return: it unwinds the Lua call, so the dereference of o below is
 		// never reached when o is null.
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
 			// A table in slot 1 means the script indexed a plain Lua table rather than the
 			// component, so the message reports an unknown member instead of a nil index.
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isFinishInited");
 			}
@@ -130,14 +127,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_isFinishProducts(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isFinishProducts");
 			}
@@ -154,14 +148,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_ios_pay_back_map(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name ios_pay_back_map");
 			}
@@ -180,14 +171,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_isVerifyIOS(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isVerifyIOS");
 			}
@@ -204,14 +192,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int get_isInitedSDK(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isInitedSDK");
 			}
@@ -237,14 +222,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int set_isFinishInited(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isFinishInited");
 			}
@@ -261,14 +243,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int set_isFinishProducts(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isFinishProducts");
 			}
@@ -285,14 +264,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int set_ios_pay_back_map(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name ios_pay_back_map");
 			}
@@ -311,14 +287,11 @@ public class CLGboChnWrap
 	[MonoPInvokeCallbackAttribute(typeof(LuaCSFunction))]
 	static int set_isVerifyIOS(IntPtr L)
 	{
-		object obj = LuaScriptMgr.GetLuaObject(L, 1);
-		CLGboChn o = (CLGboChn)obj;
+		CLGboChn o = (CLGboChn)LuaScriptMgr.GetLuaObject(L, 1);
 
 		if (o == null)
 		{
-			LuaTypes types = LuaDLL.lua_type(L, 1);
-
-			if (types == LuaTypes.LUA_TTABLE)
+			if (LuaDLL.lua_type(L, 1) == LuaTypes.LUA_TTABLE)
 			{
 				LuaDLL.luaL_error(L, "unknown member name isVerifyIOS");
 			}
@@ -556,8 +529,7 @@ public class CLGboChnWrap
 		// destroyed object compared with nil, compare equal under Unity's overloaded == operator.
 		UnityEngine.Object obj1 = LuaScriptMgr.GetLuaObject(L, 1) as UnityEngine.Object;
 		UnityEngine.Object obj2 = LuaScriptMgr.GetLuaObject(L, 2) as UnityEngine.Object;
-		bool o = obj1 == obj2;
-		LuaScriptMgr.Push(L, o);
+		LuaScriptMgr.Push(L, obj1 == obj2);
 		return 1;
 	}
 }
