@@ -108,23 +108,23 @@ namespace LuaInterface
 
 		const string Setup = @"
 local dget, dset = ...
-local R, F, B = debug.getregistry(), {}, {}
+local registry, accessors, bases = debug.getregistry(), {}, {}
 local function check(ok, ...) if ok then return ... end error((...), 0) end
 local function wrap(f) return function(...) return check(f(...)) end end
 local function find(t, k)
 	while t do
 		local m = rawget(t, k)
 		if m ~= nil then return m end
-		if F[t][k] then return nil, F[t][k] end
-		t = B[t]
+		if accessors[t][k] then return nil, accessors[t][k] end
+		t = bases[t]
 	end
 end
-R.IDictionary = {__index = wrap(dget), __newindex = wrap(dset)}
-function R.RegisterLib(name, lib, regs, fields, base)
+registry.IDictionary = {__index = wrap(dget), __newindex = wrap(dset)}
+function registry.RegisterLib(name, lib, regs, fields, base)
 	local t = {}
 	for k, f in pairs(regs) do t[k] = wrap(f) end
-	F[t], B[t] = {}, R[base]
-	for k, f in pairs(fields) do F[t][k] = {wrap(f[1]), f[2] and wrap(f[2])} end
+	accessors[t], bases[t] = {}, registry[base]
+	for k, f in pairs(fields) do accessors[t][k] = {wrap(f[1]), f[2] and wrap(f[2])} end
 	local function index(o, k)
 		local m, f = find(t, k)
 		if f then return f[1](o, k) end
@@ -136,7 +136,7 @@ function R.RegisterLib(name, lib, regs, fields, base)
 		f[2](o, k, v)
 	end
 	t.__index, t.__newindex = index, newindex
-	R[name], _G[lib] = t, setmetatable(t, {__index = index, __newindex = newindex})
+	registry[name], _G[lib] = t, setmetatable(t, {__index = index, __newindex = newindex})
 end";
 
 		public LuaScriptMgr()
