@@ -32,11 +32,6 @@ namespace UnityEngine
 			invokes.RemoveAll(i => i.behaviour == this);
 		}
 
-		public bool IsInvoking()
-		{
-			return invokes.Exists(i => i.behaviour == this);
-		}
-
 		/// <summary>
 		/// Runs the engine for the given seconds: calls each invoke as it falls due, in time order,
 		/// and says whether any invoke is still pending.
